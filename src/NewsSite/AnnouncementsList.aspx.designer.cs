@@ -1,0 +1,7 @@
+namespace GaltaRia
+{
+    public partial class AnnouncementsList
+    {
+        protected global::GaltaRia.SearchForms.ArticleListControl ArticleList;
+    }
+}

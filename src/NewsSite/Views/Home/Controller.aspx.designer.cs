@@ -1,0 +1,8 @@
+namespace GaltaRia.Views.Home
+{
+    public partial class Controller
+    {
+        protected FeaturedArticle FeaturedArticle1;
+        protected FeaturedNewsList FeaturedNewsList1;
+    }
+}
