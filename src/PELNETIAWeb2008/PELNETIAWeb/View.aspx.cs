@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using GaltaRia.UserProfile;
 using GaltaRia.Util;
 using GaltaRia.Library;
 
@@ -19,8 +18,8 @@ public class View : System.Web.UI.Page
         if (Request["flvfile"] != null)
         {
             string FileName = "";
-            FileName = Request["flvfile"].ToString().Split('i')[1].Trim();
-            int resourceId = Convert.ToInt32(Request["flvfile"].ToString().Split('i')[0].Trim());
+            FileName = Request["flvfile"].ToString().Split(new char[] { 'i' }, 2)[1].Trim();
+            int resourceId = Convert.ToInt32(Request["flvfile"].ToString().Split(new char[] { 'i' }, 2)[0].Trim());
             if (FileName != "")
             {
                 if (Session["clickhst"] == null)

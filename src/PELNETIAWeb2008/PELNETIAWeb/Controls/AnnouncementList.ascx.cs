@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 using GaltaRia.Library;
-using GaltaRia.WorkFlow;
-using GaltaRia.UserProfile;
 
 
 namespace GaltaRia.Controls

@@ -2,10 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 using GaltaRia.Library;
-using GaltaRia.WorkFlow;
-using GaltaRia.UserProfile;
-using GaltaRia.Util.ToolBox;
-using GaltaRia.Util.Settings;
 
 
 namespace GaltaRia.Controls
