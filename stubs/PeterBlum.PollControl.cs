@@ -33,8 +33,8 @@ namespace PeterBlum.PollControl
 
         public event SubmitHandler Submitted;
 
-        public string Question = "";
-        public string Choices = "";
+        public string Question { get; set; } = "";
+        public string Choices { get; set; } = "";
         private SubmitArgs submitted;
 
         public ViewMode xViewMode

@@ -1,0 +1,3 @@
+<%@ Control Language="C#" Inherits="GaltaRia.Controls.RSSFeeds" %>
+<asp:Literal ID="litCatRSS" runat="server" />
+<asp:Literal ID="litTagRSS" runat="server" />
