@@ -76,6 +76,11 @@ namespace GaltaRia.Tests
             Assert.Contains("<a href='http://www.example.org'>College site</a>", page);
             Assert.Contains("<a href='https://photos.example.org/lib'>Gallery</a>", page);
 
+            page = site.Get("NewsDetails.aspx?aid=2");
+            Assert.Contains("<a href='http://www.example.org/O&#39;Neil'>Notes on &lt;table&gt; layout</a>", page);
+            Assert.Contains("Judges&#39; picks<br>", page);
+            Assert.Contains("flvfile=8ijudges\\u0027 picks.flv'", page);
+
             var response = site.Client().GetAsync("NewsDetails.aspx").Result;
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             Assert.EndsWith("default.aspx", response.Headers.Location.ToString());

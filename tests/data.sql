@@ -9,7 +9,8 @@ INSERT INTO Articles VALUES
  (6, 1, 2, 'Library hours', 'Longer hours.', '2020-01-10 09:00:00');
 INSERT INTO Resources VALUES
  (1, 1, 1, 'Campus tour', 'visit.flv'), (2, 1, 2, 'Speech', 'speech.mp3'), (3, 1, 4, 'College site', 'www.example.org'),
- (4, 1, 5, 'Floor plan', 'http://files.example.org/plan.pdf'), (5, 1, 8, 'Front', 'library.jpg'), (6, 1, 6, 'Gallery', 'https://photos.example.org/lib');
+ (4, 1, 5, 'Floor plan', 'http://files.example.org/plan.pdf'), (5, 1, 8, 'Front', 'library.jpg'), (6, 1, 6, 'Gallery', 'https://photos.example.org/lib'),
+ (7, 2, 4, 'Notes on <table> layout', 'www.example.org/O''Neil'), (8, 2, 1, 'Judges'' picks', 'judges'' picks.flv');
 INSERT INTO Tags VALUES (1, 'Open Day'), (2, 'Research');
 INSERT INTO ArticleTags VALUES (1, 1), (2, 2);
 INSERT INTO Events VALUES

@@ -3,7 +3,7 @@
 <asp:Content ContentPlaceHolderID="cphMain" runat="server">
     <h2><%= ArticleTitle %></h2>
     <%= ArticlePublishDt %>
-    <% if (ImageUrl != "") { %><img class="article-image" src="<%= ImageUrl %>" alt="" /><% } %>
+    <% if (ImageUrl != "") { %><img class="article-image" src="<%= HttpUtility.HtmlAttributeEncode(ImageUrl) %>" alt="" /><% } %>
     <div class="article-text"><%= ArticleText %></div>
     <a href="mailto:?subject=<%= Server.UrlPathEncode(ArticleTitleSummary) %>&amp;body=<%= Server.UrlEncode(ArticleURL) %>">E-mail this article</a>
 </asp:Content>

@@ -154,7 +154,7 @@ namespace GaltaRia.Util
                     url = server + App.ResourceFileSavePath + img;
                 }
 
-                url = String.Format("<img src=\"{0}\" alt=\"\" /> ", url );
+                url = String.Format("<img src=\"{0}\" alt=\"\" /> ", HttpUtility.HtmlAttributeEncode(url));
             }
 
             return url;

@@ -51,7 +51,13 @@ public class View : System.Web.UI.Page
                     }
                 }
             }
-            string filePath = Server.MapPath(App.ResourceFileSavePath) + FileName;
+            string folder = System.IO.Path.GetFullPath(Server.MapPath(App.ResourceFileSavePath));
+            string filePath = System.IO.Path.GetFullPath(folder + FileName);
+            if (!filePath.StartsWith(folder, StringComparison.Ordinal))
+            {
+                HttpContext.Current.Response.StatusCode = 404;
+                HttpContext.Current.Response.End();
+            }
 
             HttpContext.Current.Response.Clear();
             HttpContext.Current.Response.ClearContent();

@@ -93,28 +93,28 @@ public class NewsDetails : System.Web.UI.Page
             {
                 for (int i = 0; i < dtLinkLink.Rows.Count; i++)
                 {
-                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", dtLinkLink.Rows[i]["ResourceName"], GetLinkURL(dtLinkLink.Rows[i]["FileURL"].ToString()));
+                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtLinkLink.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtLinkLink.Rows[i]["FileURL"].ToString())));
                 }
             }
             if (dtFileLink.Rows.Count > 0)
             {
                 for (int i = 0; i < dtFileLink.Rows.Count; i++)
                 {
-                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", dtFileLink.Rows[i]["ResourceName"].ToString(), GetLinkURL(dtFileLink.Rows[i]["FileURL"].ToString()));
+                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtFileLink.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtFileLink.Rows[i]["FileURL"].ToString())));
                 }
             }
             if (dtPhotoGalle.Rows.Count > 0)
             {
                 for (int i = 0; i < dtPhotoGalle.Rows.Count; i++)
                 {
-                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", dtPhotoGalle.Rows[i]["ResourceName"].ToString(), GetLinkURL(dtPhotoGalle.Rows[i]["FileURL"].ToString()));
+                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtPhotoGalle.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtPhotoGalle.Rows[i]["FileURL"].ToString())));
                 }
             }
             if (dtPictureLink.Rows.Count > 0)
             {
                 for (int i = 0; i < dtPictureLink.Rows.Count; i++)
                 {
-                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", dtPictureLink.Rows[i]["ResourceName"].ToString(), GetLinkURL(dtPictureLink.Rows[i]["FileURL"].ToString()));
+                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtPictureLink.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtPictureLink.Rows[i]["FileURL"].ToString())));
                 }
             }
             sb.AppendFormat("</ul><br />");
@@ -138,12 +138,12 @@ public class NewsDetails : System.Web.UI.Page
         {
             sb.AppendFormat("<strong><span style='color: #477D99; font-family: Tahoma'>Video</span></strong><br />");
         }
-        sb.AppendFormat("{0}<br><div style='padding: 4px 4px 4px 4px;'></div>", ResName);
+        sb.AppendFormat("{0}<br><div style='padding: 4px 4px 4px 4px;'></div>", HttpUtility.HtmlEncode(ResName));
         sb.AppendFormat("<div id='player{0}'></div>", ii);
         sb.AppendFormat("<script type='text/javascript'>");
         sb.AppendFormat("var so = new SWFObject('Resources/flvplayer.swf','player','192','145','7');");
         sb.AppendFormat("so.addParam('allowfullscreen','true');");
-        sb.AppendFormat("so.addVariable('file', '{0}?flvfile={1}i{2}');", "../View.aspx", ResourceID, FileUrl);
+        sb.AppendFormat("so.addVariable('file', '{0}?flvfile={1}i{2}');", "../View.aspx", ResourceID, HttpUtility.JavaScriptStringEncode(FileUrl));
         sb.AppendFormat("so.addVariable('displayheight','125');");
         sb.AppendFormat("so.write('player{0}');</script><br />", ii);
 
@@ -154,10 +154,10 @@ public class NewsDetails : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
 
         sb.AppendFormat("<strong><span style='color: #477D99; font-family: Tahoma'>Audio</span></strong><br />");
-        sb.AppendFormat("{0}<br><div style='padding: 4px 4px 4px 4px;'></div>", ResName);
+        sb.AppendFormat("{0}<br><div style='padding: 4px 4px 4px 4px;'></div>", HttpUtility.HtmlEncode(ResName));
         sb.AppendFormat("<div id='player3'></div><script type='text/javascript'> ");
         sb.AppendFormat("var s3 = new SWFObject('Resources/mp3player.swf', 'line', '192', '20', '7');");
-        sb.AppendFormat("s3.addVariable('file','Resources/{0}');", FileUrl);
+        sb.AppendFormat("s3.addVariable('file','Resources/{0}');", HttpUtility.JavaScriptStringEncode(FileUrl));
         sb.AppendFormat("s3.addVariable('repeat','false');");
         sb.AppendFormat("s3.addVariable('showdigits','true');");
         sb.AppendFormat("s3.addVariable('showdownload','false');");

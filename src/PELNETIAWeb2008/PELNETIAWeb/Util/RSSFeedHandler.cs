@@ -126,7 +126,7 @@ namespace GaltaRia.Util
 
                  src = hostUrl + App.ResourceFileSavePath + url;
              }
-             src = string.Format("<img src=\"{0}\" alt=\"\" hspace=\"1\" vspace=\"1\" /> ", src);
+             src = string.Format("<img src=\"{0}\" alt=\"\" hspace=\"1\" vspace=\"1\" /> ", HttpUtility.HtmlAttributeEncode(src));
          }
          return src;
      }
