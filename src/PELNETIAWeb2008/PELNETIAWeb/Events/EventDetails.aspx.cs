@@ -37,7 +37,7 @@ public class EventDetails : System.Web.UI.Page
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<h3>{0}</h3>", dtEvent.Rows[0]["title"]);
-            sb.AppendFormat("<div id='eventdate'>{0}", LoadDTSTring(dtEvent.Rows[0]["startdate"].ToString()));
+            sb.AppendFormat("<div id='eventdate'>{0}", LoadDTString(dtEvent.Rows[0]["startdate"].ToString()));
             sb.AppendFormat("Location : {0}<br />", dtEvent.Rows[0]["location"]);
             sb.AppendFormat("Category : {0}<br />", dtEvent.Rows[0]["category"]);
             sb.AppendFormat("</div><br />");
@@ -46,7 +46,7 @@ public class EventDetails : System.Web.UI.Page
             litEventDetails.Text = sb.ToString();
         }
     }
-    private string LoadDTSTring(string PublishDT)
+    private string LoadDTString(string PublishDT)
     {
         string ret = "";
         if (PublishDT != null && PublishDT != "")

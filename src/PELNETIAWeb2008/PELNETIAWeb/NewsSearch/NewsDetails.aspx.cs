@@ -16,7 +16,7 @@ public class NewsDetails : System.Web.UI.Page
 {
     protected Literal litLinks;
     public string ImageUrl = "";
-    public string VedioURL = "";
+    public string VideoURL = "";
     public string ArticleTitle = "";
     public string ArticleText = "";
     public string ArticlePublishDt = "";
@@ -26,7 +26,7 @@ public class NewsDetails : System.Web.UI.Page
     {
         if (Request["aid"] != null)
         {
-            GetArticle(Int32.Parse(Request["aid"].ToString()));
+            GetArticle(Int32.Parse(Request["aid"]));
             if (Request.ServerVariables["HTTPS"] == "") { ArticleURL = "http://"; }
             else ArticleURL = "http://";
             ArticleURL += Request.ServerVariables["HTTP_HOST"];
@@ -48,19 +48,19 @@ public class NewsDetails : System.Web.UI.Page
         DataTable dtArticle = dsArticle.Tables[0];
         DataTable dtVideoLink = dsArticle.Tables[1];
         DataTable dtAudioLink = dsArticle.Tables[2];
-        DataTable dtPolLink = dsArticle.Tables[3];
+        DataTable dtPollLink = dsArticle.Tables[3];
         DataTable dtLinkLink = dsArticle.Tables[4];
         DataTable dtFileLink = dsArticle.Tables[5];
-        DataTable dtPhotoGalle = dsArticle.Tables[6];
+        DataTable dtPhotoGallery = dsArticle.Tables[6];
         DataTable dtPictureLink = dsArticle.Tables[7];
-        DataTable dtPictureLink2 = dsArticle.Tables[8];
+        DataTable dtMainPicture = dsArticle.Tables[8];
         DataTable dtPictureLink3 = dsArticle.Tables[9];
         if (dtArticle.Rows.Count > 0)
         {
             ArticleTitle = dtArticle.Rows[0]["ArticleTitle"].ToString();
             ArticleTitleSummary = ArticleTitle.Length > 75 ? ArticleTitle.Substring(0, 70) : ArticleTitle;
             ArticleTitleSummary = ArticleTitleSummary.Replace("'", "");
-            LoadDTSTring(dtArticle.Rows[0]["PublishBeginDate"].ToString());
+            LoadDTString(dtArticle.Rows[0]["PublishBeginDate"].ToString());
             ArticleText = ArticleText + GetArticleContent(dtArticle.Rows[0]["ArticleText"].ToString());
         }
 
@@ -76,16 +76,16 @@ public class NewsDetails : System.Web.UI.Page
            litLinks.Text += GetAudioContent(dtAudioLink.Rows[0]["FileURL"].ToString(), dtAudioLink.Rows[0]["ResourceName"].ToString());
         }
 
-        if (dtPictureLink2.Rows.Count > 0)
+        if (dtMainPicture.Rows.Count > 0)
         {
-            ImageUrl = dtPictureLink2.Rows[0]["FileURL"].ToString();
+            ImageUrl = dtMainPicture.Rows[0]["FileURL"].ToString();
             if (ImageUrl.IndexOf("http://") != 0)
             {
                 ImageUrl = App.ResourceFileSavePath + ImageUrl;
             }
         }
        
-        if (dtLinkLink.Rows.Count > 0 || dtFileLink.Rows.Count > 0 || dtPhotoGalle.Rows.Count > 0 || dtPictureLink.Rows.Count > 0)
+        if (dtLinkLink.Rows.Count > 0 || dtFileLink.Rows.Count > 0 || dtPhotoGallery.Rows.Count > 0 || dtPictureLink.Rows.Count > 0)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<strong><span style='color: #477D99; font-family: Tahoma'>Related Links</span></strong><br /><ul>");
@@ -103,11 +103,11 @@ public class NewsDetails : System.Web.UI.Page
                     sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtFileLink.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtFileLink.Rows[i]["FileURL"].ToString())));
                 }
             }
-            if (dtPhotoGalle.Rows.Count > 0)
+            if (dtPhotoGallery.Rows.Count > 0)
             {
-                for (int i = 0; i < dtPhotoGalle.Rows.Count; i++)
+                for (int i = 0; i < dtPhotoGallery.Rows.Count; i++)
                 {
-                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtPhotoGalle.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtPhotoGalle.Rows[i]["FileURL"].ToString())));
+                    sb.AppendFormat("<li><a href='{1}'>{0}</a></li>", HttpUtility.HtmlEncode(dtPhotoGallery.Rows[i]["ResourceName"].ToString()), HttpUtility.HtmlAttributeEncode(GetLinkURL(dtPhotoGallery.Rows[i]["FileURL"].ToString())));
                 }
             }
             if (dtPictureLink.Rows.Count > 0)
@@ -121,31 +121,31 @@ public class NewsDetails : System.Web.UI.Page
             litLinks.Text += sb.ToString();
         }
     }
-    private void LoadDTSTring(string PublishDT)
+    private void LoadDTString(string PublishDT)
     {
         if (PublishDT != null && PublishDT != "")
         {
             DateTime dt = DateTime.Parse(PublishDT);
-            this.ArticlePublishDt = "<i>Posted on " + dt.ToString("dddd, MMMM dd, yyyy") + "</i><br /><br />"; ;
+            this.ArticlePublishDt = "<i>Posted on " + dt.ToString("dddd, MMMM dd, yyyy") + "</i><br /><br />";
         }
     }
 
-    private string GetVideoContent(int ii, int ResourceID, string FileUrl,string ResName)
+    private string GetVideoContent(int index, int ResourceID, string FileUrl,string ResName)
     {
         StringBuilder sb = new StringBuilder();
 
-        if (ii == 0)
+        if (index == 0)
         {
             sb.AppendFormat("<strong><span style='color: #477D99; font-family: Tahoma'>Video</span></strong><br />");
         }
         sb.AppendFormat("{0}<br><div style='padding: 4px 4px 4px 4px;'></div>", HttpUtility.HtmlEncode(ResName));
-        sb.AppendFormat("<div id='player{0}'></div>", ii);
+        sb.AppendFormat("<div id='player{0}'></div>", index);
         sb.AppendFormat("<script type='text/javascript'>");
         sb.AppendFormat("var so = new SWFObject('Resources/flvplayer.swf','player','192','145','7');");
         sb.AppendFormat("so.addParam('allowfullscreen','true');");
         sb.AppendFormat("so.addVariable('file', '{0}?flvfile={1}i{2}');", "../View.aspx", ResourceID, HttpUtility.JavaScriptStringEncode(FileUrl));
         sb.AppendFormat("so.addVariable('displayheight','125');");
-        sb.AppendFormat("so.write('player{0}');</script><br />", ii);
+        sb.AppendFormat("so.write('player{0}');</script><br />", index);
 
         return sb.ToString();
     }
