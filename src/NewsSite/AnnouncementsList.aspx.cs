@@ -25,8 +25,8 @@ namespace GaltaRia
         {
             NewsService ns = new NewsService();
 
-            ArticleList.DataSource = ns.GetArticles(0,2,PublishBeginDate,PublishEndDate, Keywords , PageNo,App.MaxRecs);
-            ArticleList.ArticleListType = 2;
+            ArticleList.DataSource = ns.GetArticles(0,(byte)ArticleType.ANNOUNCEMENT,PublishBeginDate,PublishEndDate, Keywords , PageNo,App.MaxRecs);
+            ArticleList.ArticleListType = (int)ArticleType.ANNOUNCEMENT;
         }
     }
 }

@@ -84,8 +84,8 @@ namespace GaltaRia
         {
             NewsService ns = new NewsService();
 
-            ArticleList.DataSource = ns.GetArticles(CategoryID, 1, PublishBeginDate, PublishEndDate, Keywords, PageNo, App.MaxRecs);
-            ArticleList.ArticleListType = 1;
+            ArticleList.DataSource = ns.GetArticles(CategoryID, (byte)ArticleType.NEWS, PublishBeginDate, PublishEndDate, Keywords, PageNo, App.MaxRecs);
+            ArticleList.ArticleListType = (int)ArticleType.NEWS;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace GaltaRia.SearchForms
     {
         public DataSet DataSource;
         public string Pagination = "";
-        public int ArticleListType = 1;  //1. News, 2. Announcements
+        public int ArticleListType = (int)ArticleType.NEWS;  //1. News, 2. Announcements
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -55,8 +55,8 @@ namespace GaltaRia.SearchForms
             string prev, first;
             if (PageNo > 1)
             {
-                prev = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&lt;</a>", PageNo - 1, (ArticleListType == 1 ? "NewsTabs" : "AnnouncementsTabs"));
-                first = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&lt;&lt;</a>", 1, (ArticleListType == 1 ? "NewsTabs" : "AnnouncementsTabs"));
+                prev = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&lt;</a>", PageNo - 1, (ArticleListType == (int)ArticleType.NEWS ? "NewsTabs" : "AnnouncementsTabs"));
+                first = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&lt;&lt;</a>", 1, (ArticleListType == (int)ArticleType.NEWS ? "NewsTabs" : "AnnouncementsTabs"));
             }
             else
             {
@@ -67,8 +67,8 @@ namespace GaltaRia.SearchForms
             string next, last;
             if (PageNo < noOfPages)
             {
-                next = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&gt;</a>", PageNo + 1, (ArticleListType == 1 ? "NewsTabs" : "AnnouncementsTabs"));
-                last = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&gt;&gt;</a>", noOfPages, (ArticleListType == 1 ? "NewsTabs" : "AnnouncementsTabs"));
+                next = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&gt;</a>", PageNo + 1, (ArticleListType == (int)ArticleType.NEWS ? "NewsTabs" : "AnnouncementsTabs"));
+                last = string.Format("<a href='javascript:void(0);' onclick='{1}.PagerSubmit({0});'>&gt;&gt;</a>", noOfPages, (ArticleListType == (int)ArticleType.NEWS ? "NewsTabs" : "AnnouncementsTabs"));
             }
             else
             {
