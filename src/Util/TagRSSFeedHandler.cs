@@ -19,9 +19,9 @@ namespace GaltaRia.Util
 
         public void ProcessRequest(HttpContext context)
         {
-            string p = context.Request.Path;
-            string[] s = p.Split('/');
-            string tag = s[s.Length - 1].Replace(".ashx", "").Trim();
+            string path = context.Request.Path;
+            string[] segments = path.Split('/');
+            string tag = segments[segments.Length - 1].Replace(".ashx", "").Trim();
 
             TagRSS(context, tag);
         }
@@ -102,16 +102,16 @@ namespace GaltaRia.Util
                 return "";
             }
 
-            string u = "", type = "";
+            string src = "", type = "";
             string server = "http://" + HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
 
             if (url.StartsWith("http://") || url.StartsWith("https://"))
             {
-                u = url;
+                src = url;
             }
             else
             {
-               u = server + App.ResourceFileSavePath + url;
+               src = server + App.ResourceFileSavePath + url;
             }
 
             if (url.EndsWith(".jpg"))
@@ -131,7 +131,7 @@ namespace GaltaRia.Util
                 type = "image/jpeg";  // fallback
             }
 
-            return String.Format("<enclosure url=\"{0}\" type=\"{1}\" />", HttpUtility.HtmlEncode( u), type);
+            return String.Format("<enclosure url=\"{0}\" type=\"{1}\" />", HttpUtility.HtmlEncode(src), type);
         }
 
         private static string GetArticleImage(string root, int ArticleID)
