@@ -64,8 +64,7 @@ namespace GaltaRia
 
                 if (!int.TryParse(Request["month"], out month))
                 {
-                    DateTime d = DateTime.Now;
-                    month = d.Month;
+                    month = DateTime.Now.Month;
                 }
 
                 if (!int.TryParse(Request["year"], out year))
@@ -95,8 +94,7 @@ namespace GaltaRia
 
             if (!int.TryParse(Request["month"], out month))
             {
-                DateTime d = DateTime.Now;
-                month = d.Month;
+                month = DateTime.Now.Month;
             }
 
             if (!int.TryParse(Request["year"], out year))

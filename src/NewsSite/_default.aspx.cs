@@ -44,7 +44,7 @@ namespace GaltaRia
             {
                 try
                 {
-                    t = Request["tab"].ToString();
+                    t = Request["tab"];
                 }
                 catch
                 {

@@ -17,9 +17,8 @@ public class View : System.Web.UI.Page
     {
         if (Request["flvfile"] != null)
         {
-            string FileName = "";
-            FileName = Request["flvfile"].ToString().Split(new char[] { 'i' }, 2)[1].Trim();
-            int resourceId = Convert.ToInt32(Request["flvfile"].ToString().Split(new char[] { 'i' }, 2)[0].Trim());
+            string FileName = Request["flvfile"].Split(new char[] { 'i' }, 2)[1].Trim();
+            int resourceId = Convert.ToInt32(Request["flvfile"].Split(new char[] { 'i' }, 2)[0].Trim());
             if (FileName != "")
             {
                 if (Session["clickhst"] == null)
